@@ -48,10 +48,8 @@ void Show()
 	Console.WriteLine($"scene {SceneManager.GetActiveScene().buildIndex}, time scale {Time.timeScale}");
 	foreach (Text text in Object.FindObjectsOfType<Text>())
 		Console.WriteLine($"{text.gameObject.name}: {text.text}");
-	foreach (string name in new[] { "Ball", "RacketLeft", "RacketRight" })
-		if (GameObject.Find(name) != null)
-			Console.WriteLine($"{name} at {GameObject.Find(name).transform.position}");
-	foreach (string name in new[] { "LeftBricks", "RightBricks" })
-		if (GameObject.Find(name) != null)
-			Console.WriteLine($"{name}: {Object.FindObjectsOfType<Collider>().Count(c => c.transform.parent == GameObject.Find(name).transform)} standing");
+	foreach (GameObject shown in new[] { "Ball", "RacketLeft", "RacketRight" }.Select(GameObject.Find).Where(g => g != null))
+		Console.WriteLine($"{shown.name} at {shown.transform.position}");
+	foreach (GameObject bricks in new[] { "LeftBricks", "RightBricks" }.Select(GameObject.Find).Where(g => g != null))
+		Console.WriteLine($"{bricks.name}: {Object.FindObjectsOfType<Collider>().Count(c => c.transform.parent == bricks.transform)} standing");
 }

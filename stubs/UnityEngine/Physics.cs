@@ -53,11 +53,11 @@ namespace UnityEngine
 					Collider a = all[i], b = all[j];
 					if (bodies[i] == null && bodies[j] == null || a.gameObject == b.gameObject) continue;
 					int axis = 0;
+					Bounds boxA = a.bounds, boxB = b.bounds;
 					Vector3 overlap = new Vector3();
 					for (int k = 0; k < 3; k++)
 					{
-						overlap[k] = (Mathf.Abs(a.bounds.size[k]) + Mathf.Abs(b.bounds.size[k])) / 2
-							- Mathf.Abs(a.transform.position[k] - b.transform.position[k]);
+						overlap[k] = (Mathf.Abs(boxA.size[k]) + Mathf.Abs(boxB.size[k])) / 2 - Mathf.Abs(boxA.center[k] - boxB.center[k]);
 						if (overlap[k] < overlap[axis]) axis = k;
 					}
 					if (overlap[axis] <= 0) continue;
