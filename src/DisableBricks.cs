@@ -36,6 +36,7 @@ public class DisableBricks : Bonus
 		{
 			o.SetActive(true);
 		}
+		Destroy(gameObject);
 	}
 	public override void Activate(Raquette r)
 	{
@@ -49,7 +50,7 @@ public class DisableBricks : Bonus
 		}
 		StartCoroutine(BonusTime());
 		// The pickup is hidden instead of destroyed because the coroutine runs on this object and
-		// would stop with it.
+		// would stop with it; it is destroyed when the coroutine ends.
 		GetComponent<Renderer>().enabled = false;
 		GetComponent<Collider>().enabled = false;
 		transform.GetChild(0).GetComponent<Renderer>().enabled = false;

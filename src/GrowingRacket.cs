@@ -27,6 +27,7 @@ public class GrowingRacket : Bonus
 		// Subtracting the same amount lets several overlapping pickups stack and unwind correctly.
 		p.cumul_size -= m_SizeGain;
 		p.UpdateSize();
+		Destroy(gameObject);
 	}
 
 	public override void Activate(Raquette r)

@@ -26,6 +26,7 @@ public class ReduceRacket : Bonus
 		yield return m_Wait;
 		p.cumul_size += m_SizeLost;
 		p.UpdateSize();
+		Destroy(gameObject);
 	}
 
 	public override void Activate(Raquette r)

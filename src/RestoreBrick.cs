@@ -50,5 +50,6 @@ public class RestoreBrick : Bonus
 		GetComponent<Renderer>().enabled = false;
 		GetComponent<Collider>().enabled = false;
 		transform.GetChild(0).GetComponent<Renderer>().enabled = false;
+		Destroy(gameObject);
 	}
 }

@@ -26,6 +26,7 @@ public class SpeedBall : Bonus
 		b.speedMultiplier += m_BonusSpeedMultiplier / 100;
 		yield return m_Wait;
 		b.speedMultiplier -= m_BonusSpeedMultiplier / 100;
+		Destroy(gameObject);
 	}
 
 	public override void Activate(Raquette r)

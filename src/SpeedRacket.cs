@@ -25,6 +25,7 @@ public class SpeedRacket : Bonus
 		p.cumul_speed += m_BonusSpeed;
 		yield return m_Wait;
 		p.cumul_speed -= m_BonusSpeed;
+		Destroy(gameObject);
 	}
 
 	public override void Activate(Raquette r)
