@@ -24,10 +24,8 @@ public class Score : MonoBehaviour
 	/// </summary>
 	private IEnumerator ScoreAnimation(int nbPoints)
 	{
-		var target = m_Score + nbPoints;
 		var time = 0f;
 		var multiplier = 2000f;
-		var score = m_Score * __SCORE_MULTIPLIER;
 		while(time <= __ANIMATION_DURATION)
 		{
 			time += Time.deltaTime;
