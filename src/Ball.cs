@@ -107,8 +107,7 @@ public class Ball : MonoBehaviour
 	/// </summary>
 	float hitFactor(Transform racket, float racketHeight)
 	{
-		float y = ((transform.position.y - racket.position.y) / racketHeight);
-		return y;   // Coeff qui varie entre -0.5 et 0.5
+		return (transform.position.y - racket.position.y) / racketHeight;   // Coeff qui varie entre -0.5 et 0.5
 	}
 	#endregion
 	
