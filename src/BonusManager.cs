@@ -47,12 +47,12 @@ public class BonusManager : MonoBehaviour
 	public static void InvokeBonus(Vector3 position)
 	{
 		if (!IsBonus()) return;
-		BonusList x = (BonusList) UnityEngine.Random.Range(0, (int) BonusList.size);
-		Transform y = GameObject.Instantiate(s_Instance.m_BonusPrefabs[(int) x]).GetComponent<Transform>();
-		y.position = position;
+		BonusList bonus = (BonusList) UnityEngine.Random.Range(0, (int) BonusList.size);
+		Transform bonusTransform = GameObject.Instantiate(s_Instance.m_BonusPrefabs[(int) bonus]).GetComponent<Transform>();
+		bonusTransform.position = position;
 		// Sends the pickup toward the centre horizontally with a random vertical speed from -10 to
 		// 9.
-		y.GetComponent<Rigidbody>().velocity
+		bonusTransform.GetComponent<Rigidbody>().velocity
 			= new Vector3((position.x > 0 ? -10 : 10), UnityEngine.Random.Range(-10, 10));
 	}
 
