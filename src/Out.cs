@@ -43,7 +43,7 @@ public class Out : MonoBehaviour
 		if (ball != null)
 		{
 			// Wall 0 serves the ball left, any other serves right.
-			ball.Restart(id == 0 ? false : true);
+			ball.Restart(id != 0);
 			GameManager.Score(id);
 			// Only the bricks on the conceding side are restored, reset and shown again.
 			RestoreBricks();
